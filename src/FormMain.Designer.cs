@@ -35,6 +35,9 @@ namespace UsbNfcBasicDeviceProgramming
             this.ButtonConnect = new System.Windows.Forms.Button();
             this.GroupBoxFirmware = new System.Windows.Forms.GroupBox();
             this.LabelFirmware = new System.Windows.Forms.Label();
+            this.ButtonGetFirmware = new System.Windows.Forms.Button();
+            this.ButtonClear = new System.Windows.Forms.Button();
+            this.ButtonReset = new System.Windows.Forms.Button();
             this.RichTextBoxLogs = new System.Windows.Forms.RichTextBox();
             this.ButtonQuit = new System.Windows.Forms.Button();
             this.LabelLogs = new System.Windows.Forms.Label();
@@ -165,6 +168,7 @@ namespace UsbNfcBasicDeviceProgramming
             // GroupBoxFirmware
             // 
             this.GroupBoxFirmware.Controls.Add(this.LabelFirmware);
+            this.GroupBoxFirmware.Controls.Add(this.ButtonGetFirmware);
             this.GroupBoxFirmware.Location = new System.Drawing.Point(12, 92);
             this.GroupBoxFirmware.Name = "GroupBoxFirmware";
             this.GroupBoxFirmware.Size = new System.Drawing.Size(268, 53);
@@ -178,9 +182,19 @@ namespace UsbNfcBasicDeviceProgramming
             this.LabelFirmware.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.LabelFirmware.Location = new System.Drawing.Point(10, 25);
             this.LabelFirmware.Name = "LabelFirmware";
-            this.LabelFirmware.Size = new System.Drawing.Size(222, 24);
+            this.LabelFirmware.Size = new System.Drawing.Size(170, 24);
             this.LabelFirmware.TabIndex = 38;
             this.LabelFirmware.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
+            // 
+            // ButtonGetFirmware
+            // 
+            this.ButtonGetFirmware.Location = new System.Drawing.Point(186, 23);
+            this.ButtonGetFirmware.Name = "ButtonGetFirmware";
+            this.ButtonGetFirmware.Size = new System.Drawing.Size(76, 28);
+            this.ButtonGetFirmware.TabIndex = 39;
+            this.ButtonGetFirmware.Text = "Get";
+            this.ButtonGetFirmware.UseVisualStyleBackColor = true;
+            this.ButtonGetFirmware.Click += new System.EventHandler(this.ButtonGetFirmware_Click);
             // 
             // RichTextBoxLogs
             // 
@@ -199,6 +213,26 @@ namespace UsbNfcBasicDeviceProgramming
             this.ButtonQuit.Text = "Quit";
             this.ButtonQuit.UseVisualStyleBackColor = true;
             this.ButtonQuit.Click += new System.EventHandler(this.ButtonQuit_Click);
+            // 
+            // ButtonClear
+            // 
+            this.ButtonClear.Location = new System.Drawing.Point(1001, 589);
+            this.ButtonClear.Name = "ButtonClear";
+            this.ButtonClear.Size = new System.Drawing.Size(85, 34);
+            this.ButtonClear.TabIndex = 10;
+            this.ButtonClear.Text = "Clear";
+            this.ButtonClear.UseVisualStyleBackColor = true;
+            this.ButtonClear.Click += new System.EventHandler(this.ButtonClear_Click);
+            // 
+            // ButtonReset
+            // 
+            this.ButtonReset.Location = new System.Drawing.Point(1092, 589);
+            this.ButtonReset.Name = "ButtonReset";
+            this.ButtonReset.Size = new System.Drawing.Size(85, 34);
+            this.ButtonReset.TabIndex = 11;
+            this.ButtonReset.Text = "Reset";
+            this.ButtonReset.UseVisualStyleBackColor = true;
+            this.ButtonReset.Click += new System.EventHandler(this.ButtonReset_Click);
             // 
             // LabelLogs
             // 
@@ -1041,6 +1075,8 @@ namespace UsbNfcBasicDeviceProgramming
             this.Controls.Add(this.BtnSend);
             this.Controls.Add(this.richTextBox1);
             this.Controls.Add(this.LabelLogs);
+            this.Controls.Add(this.ButtonReset);
+            this.Controls.Add(this.ButtonClear);
             this.Controls.Add(this.ButtonQuit);
             this.Controls.Add(this.RichTextBoxLogs);
             this.Controls.Add(this.GroupBoxFirmware);
@@ -1093,6 +1129,9 @@ namespace UsbNfcBasicDeviceProgramming
         private System.Windows.Forms.Label LabelFirmware;
         private System.Windows.Forms.RichTextBox RichTextBoxLogs;
         private System.Windows.Forms.Button ButtonQuit;
+        private System.Windows.Forms.Button ButtonGetFirmware;
+        private System.Windows.Forms.Button ButtonClear;
+        private System.Windows.Forms.Button ButtonReset;
         private System.Windows.Forms.Label LabelLogs;
         private System.Windows.Forms.Button BtnSend;
         private System.Windows.Forms.Label label1;
