@@ -182,15 +182,16 @@ namespace UsbNfcBasicDeviceProgramming
             this.LabelFirmware.Font = new System.Drawing.Font("Verdana", 9.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
             this.LabelFirmware.Location = new System.Drawing.Point(10, 25);
             this.LabelFirmware.Name = "LabelFirmware";
-            this.LabelFirmware.Size = new System.Drawing.Size(170, 24);
+            this.LabelFirmware.Size = new System.Drawing.Size(222, 24);
             this.LabelFirmware.TabIndex = 38;
             this.LabelFirmware.TextAlign = System.Drawing.ContentAlignment.MiddleCenter;
             // 
             // ButtonGetFirmware
             // 
-            this.ButtonGetFirmware.Location = new System.Drawing.Point(186, 23);
+            this.ButtonGetFirmware.Font = new System.Drawing.Font("Verdana", 6.75F, System.Drawing.FontStyle.Regular, System.Drawing.GraphicsUnit.Point, ((byte)(0)));
+            this.ButtonGetFirmware.Location = new System.Drawing.Point(233, 24);
             this.ButtonGetFirmware.Name = "ButtonGetFirmware";
-            this.ButtonGetFirmware.Size = new System.Drawing.Size(76, 28);
+            this.ButtonGetFirmware.Size = new System.Drawing.Size(33, 26);
             this.ButtonGetFirmware.TabIndex = 39;
             this.ButtonGetFirmware.Text = "Get";
             this.ButtonGetFirmware.UseVisualStyleBackColor = true;
