@@ -336,7 +336,11 @@ namespace UsbNfcBasicDeviceProgramming
             current_command = 0;
 
             // These three handlers are attached here rather than in InitializeComponent, so tab
-            // and combo changes made during the first setup do not run them.
+            // and combo changes made during the first setup do not run them. Each is detached
+            // first, so a Reset does not attach it twice.
+            Tbc1.SelectedIndexChanged -= new EventHandler(Tbc1_SelectedIndexChanged);
+            cmbxEncode.SelectedIndexChanged -= new EventHandler(cmbxEncode_SelectedIndexChanged);
+            cmbxSeqCmd.SelectedIndexChanged -= new EventHandler(cmbxSeqCmd_SelectedIndexChanged);
             Tbc1.SelectedIndexChanged += new EventHandler(Tbc1_SelectedIndexChanged);
             cmbxEncode.SelectedIndexChanged += new EventHandler(cmbxEncode_SelectedIndexChanged);
             cmbxSeqCmd.SelectedIndexChanged += new EventHandler(cmbxSeqCmd_SelectedIndexChanged);
@@ -1237,8 +1241,8 @@ namespace UsbNfcBasicDeviceProgramming
         /// from it, then reads each stored setting and mirrors it into the controls. Each reply is
         /// checked through byte 4, which must equal the number of data bytes the branch then reads
         /// from byte 5; a reply with another count leaves that setting's controls untouched. Any
-        /// exception aborts the rest and shows a message, leaving the firmware, reader
-        /// configuration and tab groups disabled and Connect enabled.
+        /// exception aborts the rest, closes the connection and shows a message, leaving the
+        /// firmware, reader configuration and tab groups disabled and Connect enabled.
         /// </summary>
         private void ButtonConnect_Click(object sender, EventArgs e)
         {
@@ -1544,10 +1548,12 @@ namespace UsbNfcBasicDeviceProgramming
             }
             catch (PcscException pe)
             {
+                _nfcReader.disconnect();
                 showPcscException(pe.Message);
             }
             catch (Exception ex)
             {
+                _nfcReader.disconnect();
                 showSystemException(ex.Message);
             }
         }
@@ -2088,11 +2094,11 @@ namespace UsbNfcBasicDeviceProgramming
                             }
                             else if (tmp_str == STR_FMT_SET_LANG + "<")
                             {
-                                // Language and separator parameters are copied as typed, so they
-                                // must already be hex digits.
+                                // The one-digit language parameter is padded to one byte and the
+                                // separator parameter is copied as typed, so both must be hex digits.
                                 i = getFormatCmd(i, seq, ref param, false);
                                 string HexValue = BitConverter.ToString(Encoding.ASCII.GetBytes(STR_FMT_SET_LANG)).Replace("-", "");
-                                str_fmt[no] += HexValue + param;
+                                str_fmt[no] += HexValue + param.PadLeft(2, '0');
                             }
                             else if (tmp_str == STR_FMT_SET_SEP + "<")
                             {
@@ -2481,7 +2487,8 @@ namespace UsbNfcBasicDeviceProgramming
         /// Inserts an entry after the selected one, or at the top when nothing is selected, and
         /// selects it. Parameters are checked per command and invalid ones are ignored without a
         /// message: \s needs 4 hex digits, \x nine characters that leave an even count of hex
-        /// digits once spaces are removed, and \c any non-empty text.
+        /// digits once spaces are removed (or five, two hex digits either side of '@'), and \c
+        /// any non-empty text.
         /// </summary>
         private void btnAddOutput_Click(object sender, EventArgs e)
         {
@@ -2521,7 +2528,7 @@ namespace UsbNfcBasicDeviceProgramming
                     }
                     else
                     {
-                        if (param.Length == 4)
+                        if (param.Length == 5)
                         {
                             string[] strTmp;
                             strTmp = param.Split('@');
@@ -2714,7 +2721,8 @@ namespace UsbNfcBasicDeviceProgramming
         RootObject rootObject = null;
         /// <summary>
         /// Replaces the whole script with the decrypted file's JSON and moves the cursor to the
-        /// first command; an empty file leaves the current script in place.
+        /// first command; an empty file leaves the current script in place, and a file that cannot
+        /// be decrypted or parsed is reported and leaves it too.
         /// </summary>
         private void BtnLoadScript_Click(object sender, EventArgs e)
         {
@@ -2727,12 +2735,19 @@ namespace UsbNfcBasicDeviceProgramming
 
             if (openFileDlg.ShowDialog() == DialogResult.OK)
             {
-                string readText = ReadAndDecrypt(openFileDlg.FileName);
-                if (readText.Length > 0)
+                try
                 {
-                    rootObject = JsonConvert.DeserializeObject<RootObject>(readText);
-                    current_command = 0;
-                    UpdateCurrentCommand(current_command);
+                    string readText = ReadAndDecrypt(openFileDlg.FileName);
+                    if (readText.Length > 0)
+                    {
+                        rootObject = JsonConvert.DeserializeObject<RootObject>(readText);
+                        current_command = 0;
+                        UpdateCurrentCommand(current_command);
+                    }
+                }
+                catch (Exception ex)
+                {
+                    showSystemException(ex.Message);
                 }
             }
         }

@@ -285,6 +285,12 @@ namespace UsbNfcBasicDeviceProgramming.Tests
             Get<TabControl>("Tbc1").SelectedIndex = 0;
             Assert.Empty(Click("BtnSend"));
             Assert.Equal(new byte[] { 0x01, 0x00 }, reader.script);
+
+            // A language entry's one-digit parameter is sent as one byte.
+            Get<TabControl>("Tbc1").SelectedIndex = 1;
+            Script.script[0].format.seq = "\\l<3>\\d<>";
+            Assert.Empty(Click("BtnSend"));
+            Assert.Equal(FormMain.ToByteArray("0017 01 0014 01 0005 0000 0006 60 01 FFCA000000 015C6C035C64"), reader.script);
         }
 
         [Fact]
