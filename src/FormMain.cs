@@ -574,9 +574,7 @@ namespace UsbNfcBasicDeviceProgramming
                     {
                         for (int i = 1; i < UidLine.Length; i++)
                         {
-                            // TrimEnd and TrimStart with an empty char array trim white space, the
-                            // same as Trim().
-                            string newString = UidLine[i].TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+                            string newString = UidLine[i].TrimEnd().TrimStart().ToUpper();
                             if (newString.Length > 5)
                             {
 
@@ -589,7 +587,7 @@ namespace UsbNfcBasicDeviceProgramming
                     {
                         for (int i = 1; i < UidLine.Length; i++)
                         {
-                            string newString = UidLine[i].TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+                            string newString = UidLine[i].TrimEnd().TrimStart().ToUpper();
                             if (newString.Length > 5)
                             {
 
@@ -602,7 +600,7 @@ namespace UsbNfcBasicDeviceProgramming
                     {
                         for (int i = 1; i < UidLine.Length; i++)
                         {
-                            string newString = UidLine[i].TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+                            string newString = UidLine[i].TrimEnd().TrimStart().ToUpper();
                             if (newString.Length > 5)
                             {
 
@@ -615,7 +613,7 @@ namespace UsbNfcBasicDeviceProgramming
                     {
                         for (int i = 1; i < UidLine.Length; i++)
                         {
-                            string newString = UidLine[i].TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+                            string newString = UidLine[i].TrimEnd().TrimStart().ToUpper();
                             if (newString.Length > 5)
                             {
 
@@ -628,7 +626,7 @@ namespace UsbNfcBasicDeviceProgramming
                     {
                         for (int i = 1; i < UidLine.Length; i++)
                         {
-                            string newString = UidLine[i].TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+                            string newString = UidLine[i].TrimEnd().TrimStart().ToUpper();
                             if (newString.Length > 5)
                             {
 
@@ -641,7 +639,7 @@ namespace UsbNfcBasicDeviceProgramming
                     {
                         for (int i = 1; i < UidLine.Length; i++)
                         {
-                            string newString = UidLine[i].TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+                            string newString = UidLine[i].TrimEnd().TrimStart().ToUpper();
                             if (newString.Length > 5)
                             {
 
@@ -654,7 +652,7 @@ namespace UsbNfcBasicDeviceProgramming
                     {
                         for (int i = 1; i < UidLine.Length; i++)
                         {
-                            string newString = UidLine[i].TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+                            string newString = UidLine[i].TrimEnd().TrimStart().ToUpper();
                             if (newString.Length > 5)
                             {
 
@@ -995,7 +993,7 @@ namespace UsbNfcBasicDeviceProgramming
         /// </summary>
         string getPrefix(string strFw)
         {
-            string newStr = strFw.TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+            string newStr = strFw.TrimEnd().TrimStart().ToUpper();
 
             var lastIndex=newStr.LastIndexOf(' ');
             if(lastIndex== -1)
@@ -1017,11 +1015,11 @@ namespace UsbNfcBasicDeviceProgramming
         /// </summary>
         bool checkFWIsSupported(string[] supportedFW, string FW_Ver)
         {
-            string __FW_Ver = FW_Ver.TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+            string __FW_Ver = FW_Ver.TrimEnd().TrimStart().ToUpper();
             for (int i = 0; i < supportedFW.Length; i++)
             {
                 bool neg_set = false;
-                string newString = supportedFW[i].TrimEnd(new char[] { }).TrimStart(new char[] { }).ToUpper();
+                string newString = supportedFW[i].TrimEnd().TrimStart().ToUpper();
                 var isBoardVersion = isBroadVersionSupport(newString);
                 newString = newString.Replace("--", "").Replace("++", "");
                 int fw_support = strFwToInt(newString);
