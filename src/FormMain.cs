@@ -42,11 +42,6 @@ namespace UsbNfcBasicDeviceProgramming
         /// send and receive events feed the APDU log.
         /// </summary>
         Acr1251U_1252U _nfcReader = null;
-        /// <summary>
-        /// Besides seeding FWVersion, the value 0x10 doubles as a bit mask: bit 0x10 of
-        /// C2_OutputFormat is the Cap Lock flag and bit 0x10 of C2_BuzzerLEDCtrl is the
-        /// card-removal buzzer flag.
-        /// </summary>
         const uint DEFAULT_FWVERSION = 0x10;
         /// <summary>
         /// Settings as last read from or written to the reader; ButtonConnect_Click fills them from
@@ -1318,8 +1313,8 @@ namespace UsbNfcBasicDeviceProgramming
                     {
                         cbxReversed15693.Checked = false;
                     }
-                    // DEFAULT_FWVERSION is 0x10 here, the Cap Lock bit.
-                    if ((C2_OutputFormat & DEFAULT_FWVERSION) != 0) 
+                    // Bit 0x10 is the Cap Lock flag.
+                    if ((C2_OutputFormat & 0x10) != 0) 
 						cbxCapLock.Checked = true;
 					else 
 						cbxCapLock.Checked = false;
@@ -1456,8 +1451,8 @@ namespace UsbNfcBasicDeviceProgramming
 				}
 
 				recvBuff = _nfcReader.readC2BuzzerLEDCtrl();
-				// One data byte: bit 0x08 is the insertion buzzer and bit 0x10 (DEFAULT_FWVERSION)
-				// the removal buzzer. The whole byte is kept so Apply can send the other bits back
+				// One data byte: bit 0x08 is the insertion buzzer and bit 0x10 the removal
+				// buzzer. The whole byte is kept so Apply can send the other bits back
 				// unchanged.
 				if (recvBuff[4] == 1)
 				{
@@ -1472,7 +1467,7 @@ namespace UsbNfcBasicDeviceProgramming
 						cbxBuzzerOn.Checked = false;
 					}
 
-					if ((C2_BuzzerLEDCtrl & DEFAULT_FWVERSION) == DEFAULT_FWVERSION)
+					if ((C2_BuzzerLEDCtrl & 0x10) == 0x10)
 					{
 						cbxBuzzerOnRemove.Checked = true;
 					}
@@ -1850,9 +1845,9 @@ namespace UsbNfcBasicDeviceProgramming
                         C2_BuzzerLEDCtrl &= ~0x08u;
 
                     if (cbxBuzzerOnRemove.Checked)
-                        C2_BuzzerLEDCtrl |= DEFAULT_FWVERSION;
+                        C2_BuzzerLEDCtrl |= 0x10;
                     else
-                        C2_BuzzerLEDCtrl &= ~DEFAULT_FWVERSION;
+                        C2_BuzzerLEDCtrl &= ~0x10u;
                     _nfcReader.sendC2BuzzerLEDCtrl((byte)C2_BuzzerLEDCtrl);
 
                     // When isACR1555 is false and the firmware is script-capable, the UID settings
@@ -1884,9 +1879,9 @@ namespace UsbNfcBasicDeviceProgramming
                             C2_BuzzerLEDCtrl &= ~0x08u;
 
                         if (cbxBuzzerOnRemove.Checked)
-                            C2_BuzzerLEDCtrl |= DEFAULT_FWVERSION;
+                            C2_BuzzerLEDCtrl |= 0x10;
                         else
-                            C2_BuzzerLEDCtrl &= ~DEFAULT_FWVERSION;
+                            C2_BuzzerLEDCtrl &= ~0x10u;
                         _nfcReader.sendC2BuzzerLEDCtrl((byte)C2_BuzzerLEDCtrl);
                         richTextBox1.Focus();
                     }
