@@ -1362,7 +1362,7 @@ namespace UsbNfcBasicDeviceProgramming
 							C2_KeyboardLayout = 0;
 						}
 
-						cmbxKBLayout.SelectedIndex = (int)2;
+						cmbxKBLayout.SelectedIndex = 2;
 					}
 					else
 					{
@@ -1776,7 +1776,7 @@ namespace UsbNfcBasicDeviceProgramming
                     if (!cbx4UIDOnly.Checked) C2_OutputFormat |= 0x20;
                     if (cbxRemoveLeading0s.Checked) C2_OutputFormat |= 0x40;
                     UInt32 format = (UInt32)cmbxFormat.SelectedIndex;
-                    C2_OutputFormat |= ((UInt32)(format & 0x0F));
+                    C2_OutputFormat |= format & 0x0F;
                     _nfcReader.sendC2OutputFormat(C2_OutputFormat, C2_OutputOrder);
 
 
@@ -1890,13 +1890,10 @@ namespace UsbNfcBasicDeviceProgramming
                 // reader stored.
                 if (checkSupportEject(FWVersonStr))
                 {
-                    UInt32 kbLayout = (UInt32)cmbxEject.SelectedIndex;
+                    EjectSetting = (UInt32)cmbxEject.SelectedIndex;
+                    _nfcReader.sendEjectSetting((byte)EjectSetting);
 
-                    EjectSetting = kbLayout;
-                    byte[] recvBuff = _nfcReader.sendEjectSetting((byte)EjectSetting);
-
-
-                    recvBuff = _nfcReader.readEject();
+                    byte[] recvBuff = _nfcReader.readEject();
 
                     if (recvBuff[4] == 1)
                     {
