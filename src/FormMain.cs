@@ -917,25 +917,25 @@ namespace UsbNfcBasicDeviceProgramming
         /// </summary>
         int strFwToInt(string strFw)
         {
-            int _temp = FW_TEST_STR;
+            int version = FW_TEST_STR;
             string[] str = strFw.Trim().Split(' ');
             if (str.Length > 1)
             {
 
-                var xx = str[str.Length - 1].Trim().Split('.');
-                if (xx.Length > 2)
+                var versionParts = str[str.Length - 1].Trim().Split('.');
+                if (versionParts.Length > 2)
                 {
-                    _temp = 1;
-                    if (!Char.IsDigit(xx[0][0])) { 
-                        xx[0] = xx[0].Substring(1);
-                        _temp = -1;
+                    version = 1;
+                    if (!Char.IsDigit(versionParts[0][0])) { 
+                        versionParts[0] = versionParts[0].Substring(1);
+                        version = -1;
                     }
-                    _temp *= (int.Parse(xx[0]) * 10000) + (int.Parse(xx[1]) * 100) + int.Parse(xx[2].Substring(0, 2));
+                    version *= (int.Parse(versionParts[0]) * 10000) + (int.Parse(versionParts[1]) * 100) + int.Parse(versionParts[2].Substring(0, 2));
                 }
 
             }
 
-            return _temp;
+            return version;
         }
         /// <summary>
         /// Reads the entry's range suffix: "--" gives -1 (device version must be at or below), "++"
@@ -1010,12 +1010,12 @@ namespace UsbNfcBasicDeviceProgramming
         /// </summary>
         bool checkFWIsSupported(string[] supportedFW, string FW_Ver)
         {
-            string __FW_Ver = FW_Ver.TrimEnd().TrimStart().ToUpper();
+            string upperFW_Ver = FW_Ver.TrimEnd().TrimStart().ToUpper();
             for (int i = 0; i < supportedFW.Length; i++)
             {
                 bool neg_set = false;
                 string newString = supportedFW[i].TrimEnd().TrimStart().ToUpper();
-                var isBoardVersion = isBroadVersionSupport(newString);
+                var broadVersion = isBroadVersionSupport(newString);
                 newString = newString.Replace("--", "").Replace("++", "");
                 int fw_support = strFwToInt(newString);
                 int fw_input = strFwToInt(FW_Ver);
@@ -1027,15 +1027,15 @@ namespace UsbNfcBasicDeviceProgramming
                 fw_input = Math.Abs(fw_input);
                 if (isSameModel(supportedFW[i], FW_Ver))
                 {
-                    if (isBoardVersion == 0)
+                    if (broadVersion == 0)
                     {
 
-                        if (__FW_Ver.Contains(newString))
+                        if (upperFW_Ver.Contains(newString))
                         {
                             return true;
                         }
                     }
-                    else if (isBoardVersion == -1)
+                    else if (broadVersion == -1)
                     {
                         // A letter-prefixed version on either side skips the first-character test,
                         // so such versions are compared by number alone.
@@ -1052,7 +1052,7 @@ namespace UsbNfcBasicDeviceProgramming
                             return true;
                         }
                     }
-                    else if (isBoardVersion == 1)
+                    else if (broadVersion == 1)
                     {
                         if (!neg_set && getCusChar(newString) != getCusChar(FW_Ver))
                         {
@@ -1919,9 +1919,9 @@ namespace UsbNfcBasicDeviceProgramming
         /// </summary>
         int getFormatCmd(int i, string _str_seq, ref string param, Boolean addToListBox)
         {
-            String tmp_seqLen = _str_seq.Substring(i + 3);
-            int end = tmp_seqLen.IndexOf(">\\");
-            if (end == -1) end = tmp_seqLen.LastIndexOf(">");
+            String tmp_seqRest = _str_seq.Substring(i + 3);
+            int end = tmp_seqRest.IndexOf(">\\");
+            if (end == -1) end = tmp_seqRest.LastIndexOf(">");
             param = "";
             if (end != -1)
             {
@@ -1930,7 +1930,7 @@ namespace UsbNfcBasicDeviceProgramming
                 // later concatenates back into the sequence.
                 if (addToListBox) lbxOutputSeq.Items.Add(tmp_seq);
                 i += (3 + end);
-                param = tmp_seqLen.Substring(0, end);
+                param = tmp_seqRest.Substring(0, end);
             }
             return i;
         }
