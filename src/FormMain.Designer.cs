@@ -91,11 +91,11 @@ namespace UsbNfcBasicDeviceProgramming
             this.cbxShowSW = new System.Windows.Forms.CheckBox();
             this.cbxRawCap = new System.Windows.Forms.CheckBox();
             this.grpValueCtrl = new System.Windows.Forms.GroupBox();
-            this.cbxByteRervese15693 = new System.Windows.Forms.CheckBox();
-            this.cbxByteRerveseN15693 = new System.Windows.Forms.CheckBox();
+            this.cbxByteReverse15693 = new System.Windows.Forms.CheckBox();
+            this.cbxByteReverseN15693 = new System.Windows.Forms.CheckBox();
             this.cbxRemove0 = new System.Windows.Forms.CheckBox();
             this.cbxCap = new System.Windows.Forms.CheckBox();
-            this.cbxByteRervesed = new System.Windows.Forms.CheckBox();
+            this.cbxByteReversed = new System.Windows.Forms.CheckBox();
             this.btnSetSeq = new System.Windows.Forms.Button();
             this.label10 = new System.Windows.Forms.Label();
             this.grpRsp = new System.Windows.Forms.GroupBox();
@@ -829,11 +829,11 @@ namespace UsbNfcBasicDeviceProgramming
             // 
             // grpValueCtrl
             // 
-            this.grpValueCtrl.Controls.Add(this.cbxByteRervese15693);
-            this.grpValueCtrl.Controls.Add(this.cbxByteRerveseN15693);
+            this.grpValueCtrl.Controls.Add(this.cbxByteReverse15693);
+            this.grpValueCtrl.Controls.Add(this.cbxByteReverseN15693);
             this.grpValueCtrl.Controls.Add(this.cbxRemove0);
             this.grpValueCtrl.Controls.Add(this.cbxCap);
-            this.grpValueCtrl.Controls.Add(this.cbxByteRervesed);
+            this.grpValueCtrl.Controls.Add(this.cbxByteReversed);
             this.grpValueCtrl.Location = new System.Drawing.Point(203, 66);
             this.grpValueCtrl.Name = "grpValueCtrl";
             this.grpValueCtrl.Size = new System.Drawing.Size(255, 167);
@@ -841,27 +841,27 @@ namespace UsbNfcBasicDeviceProgramming
             this.grpValueCtrl.TabStop = false;
             this.grpValueCtrl.Text = "Value Control";
             // 
-            // cbxByteRervese15693
+            // cbxByteReverse15693
             // 
-            this.cbxByteRervese15693.AutoSize = true;
-            this.cbxByteRervese15693.Location = new System.Drawing.Point(5, 87);
-            this.cbxByteRervese15693.Name = "cbxByteRervese15693";
-            this.cbxByteRervese15693.Size = new System.Drawing.Size(193, 24);
-            this.cbxByteRervese15693.TabIndex = 34;
-            this.cbxByteRervese15693.Text = "Reverse ISO15693";
-            this.cbxByteRervese15693.UseVisualStyleBackColor = true;
-            this.cbxByteRervese15693.CheckedChanged += new System.EventHandler(this.cbxByteRervese15693_CheckedChanged);
+            this.cbxByteReverse15693.AutoSize = true;
+            this.cbxByteReverse15693.Location = new System.Drawing.Point(5, 87);
+            this.cbxByteReverse15693.Name = "cbxByteReverse15693";
+            this.cbxByteReverse15693.Size = new System.Drawing.Size(193, 24);
+            this.cbxByteReverse15693.TabIndex = 34;
+            this.cbxByteReverse15693.Text = "Reverse ISO15693";
+            this.cbxByteReverse15693.UseVisualStyleBackColor = true;
+            this.cbxByteReverse15693.CheckedChanged += new System.EventHandler(this.cbxByteReverse15693_CheckedChanged);
             // 
-            // cbxByteRerveseN15693
+            // cbxByteReverseN15693
             // 
-            this.cbxByteRerveseN15693.AutoSize = true;
-            this.cbxByteRerveseN15693.Location = new System.Drawing.Point(5, 68);
-            this.cbxByteRerveseN15693.Name = "cbxByteRerveseN15693";
-            this.cbxByteRerveseN15693.Size = new System.Drawing.Size(248, 24);
-            this.cbxByteRerveseN15693.TabIndex = 32;
-            this.cbxByteRerveseN15693.Text = "Reverse ISO14443,Felica";
-            this.cbxByteRerveseN15693.UseVisualStyleBackColor = true;
-            this.cbxByteRerveseN15693.CheckedChanged += new System.EventHandler(this.cbxByteRerveseN15693_CheckedChanged);
+            this.cbxByteReverseN15693.AutoSize = true;
+            this.cbxByteReverseN15693.Location = new System.Drawing.Point(5, 68);
+            this.cbxByteReverseN15693.Name = "cbxByteReverseN15693";
+            this.cbxByteReverseN15693.Size = new System.Drawing.Size(248, 24);
+            this.cbxByteReverseN15693.TabIndex = 32;
+            this.cbxByteReverseN15693.Text = "Reverse ISO14443,Felica";
+            this.cbxByteReverseN15693.UseVisualStyleBackColor = true;
+            this.cbxByteReverseN15693.CheckedChanged += new System.EventHandler(this.cbxByteReverseN15693_CheckedChanged);
             // 
             // cbxRemove0
             // 
@@ -883,16 +883,16 @@ namespace UsbNfcBasicDeviceProgramming
             this.cbxCap.Text = "Hex in Capital";
             this.cbxCap.UseVisualStyleBackColor = true;
             // 
-            // cbxByteRervesed
+            // cbxByteReversed
             // 
-            this.cbxByteRervesed.AutoSize = true;
-            this.cbxByteRervesed.Location = new System.Drawing.Point(5, 47);
-            this.cbxByteRervesed.Name = "cbxByteRervesed";
-            this.cbxByteRervesed.Size = new System.Drawing.Size(110, 24);
-            this.cbxByteRervesed.TabIndex = 30;
-            this.cbxByteRervesed.Text = "Reversed";
-            this.cbxByteRervesed.UseVisualStyleBackColor = true;
-            this.cbxByteRervesed.CheckedChanged += new System.EventHandler(this.cbxByteRervesed_CheckedChanged);
+            this.cbxByteReversed.AutoSize = true;
+            this.cbxByteReversed.Location = new System.Drawing.Point(5, 47);
+            this.cbxByteReversed.Name = "cbxByteReversed";
+            this.cbxByteReversed.Size = new System.Drawing.Size(110, 24);
+            this.cbxByteReversed.TabIndex = 30;
+            this.cbxByteReversed.Text = "Reversed";
+            this.cbxByteReversed.UseVisualStyleBackColor = true;
+            this.cbxByteReversed.CheckedChanged += new System.EventHandler(this.cbxByteReversed_CheckedChanged);
             // 
             // btnSetSeq
             // 
@@ -1180,7 +1180,7 @@ namespace UsbNfcBasicDeviceProgramming
         private System.Windows.Forms.Label label10;
         private System.Windows.Forms.CheckBox cbxRemove0;
         private System.Windows.Forms.CheckBox cbxCap;
-        private System.Windows.Forms.CheckBox cbxByteRervesed;
+        private System.Windows.Forms.CheckBox cbxByteReversed;
         private System.Windows.Forms.GroupBox grpRawCtrl;
         private System.Windows.Forms.CheckBox cbxShowSW;
         private System.Windows.Forms.CheckBox cbxRawCap;
@@ -1202,8 +1202,8 @@ namespace UsbNfcBasicDeviceProgramming
         private System.Windows.Forms.RichTextBox rtbxKeyInfo;
         private System.Windows.Forms.CheckBox cbxReversed15693;
         private System.Windows.Forms.CheckBox cbxReversedN15693;
-        private System.Windows.Forms.CheckBox cbxByteRervese15693;
-        private System.Windows.Forms.CheckBox cbxByteRerveseN15693;
+        private System.Windows.Forms.CheckBox cbxByteReverse15693;
+        private System.Windows.Forms.CheckBox cbxByteReverseN15693;
         private System.Windows.Forms.ComboBox cmbxEject;
         private System.Windows.Forms.Label lblShowOnScreenKeyboard;
     }

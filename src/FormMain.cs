@@ -1196,15 +1196,15 @@ namespace UsbNfcBasicDeviceProgramming
                 addTabScript();
                 if (checkReverse_15693(FW_Ver))
                 {
-                    cbxByteRerveseN15693.Visible = true;
-                    cbxByteRervese15693.Visible = true;
-                    cbxByteRervesed.Visible = false;
+                    cbxByteReverseN15693.Visible = true;
+                    cbxByteReverse15693.Visible = true;
+                    cbxByteReversed.Visible = false;
                 }
                 else
                 {
-                    cbxByteRerveseN15693.Visible = false;
-                    cbxByteRervese15693.Visible = false;
-                    cbxByteRervesed.Visible = true;
+                    cbxByteReverseN15693.Visible = false;
+                    cbxByteReverse15693.Visible = false;
+                    cbxByteReversed.Visible = true;
                 }
             }
             else
@@ -2251,16 +2251,16 @@ namespace UsbNfcBasicDeviceProgramming
                 cbxShowSW.Checked = command.format.ctrl.Contains(STR_FMT_RAW_SW);
                 cbxRawCap.Checked = command.format.ctrl.Contains(STR_FMT_RAW_CAP);
                 cbxCap.Checked = command.format.ctrl.Contains(STR_FMT_VAL_CAP);
-                cbxByteRervesed.Checked = command.format.ctrl.Contains(STR_FMT_VAL_REVERSED);
+                cbxByteReversed.Checked = command.format.ctrl.Contains(STR_FMT_VAL_REVERSED);
 
                 // The 15693 options are loaded only when shown, leaving hidden boxes as they were.
-                if (cbxByteRerveseN15693.Visible)
+                if (cbxByteReverseN15693.Visible)
                 {
-                    cbxByteRerveseN15693.Checked = command.format.ctrl.Contains(STR_FMT_VAL_REVERSEN15693);
+                    cbxByteReverseN15693.Checked = command.format.ctrl.Contains(STR_FMT_VAL_REVERSEN15693);
                 }
-                if (cbxByteRervese15693.Visible)
+                if (cbxByteReverse15693.Visible)
                 {
-                    cbxByteRervese15693.Checked = command.format.ctrl.Contains(STR_FMT_VAL_REVERSE15693);
+                    cbxByteReverse15693.Checked = command.format.ctrl.Contains(STR_FMT_VAL_REVERSE15693);
                 }
 
                 cbxRemove0.Checked = command.format.ctrl.Contains(STR_FMT_VAL_REMOVE_0);
@@ -2416,11 +2416,11 @@ namespace UsbNfcBasicDeviceProgramming
             {
                 fmt_ctrl += "<" + STR_FMT_VALUE + ">";
                 if (cbxCap.Checked) fmt_ctrl += "<" + STR_FMT_VAL_CAP + ">";
-                if (cbxByteRervesed.Checked) fmt_ctrl += "<" + STR_FMT_VAL_REVERSED + ">";
-                if (cbxByteRerveseN15693.Visible && cbxByteRerveseN15693.Checked) fmt_ctrl += "<" + STR_FMT_VAL_REVERSEN15693 + ">";
+                if (cbxByteReversed.Checked) fmt_ctrl += "<" + STR_FMT_VAL_REVERSED + ">";
+                if (cbxByteReverseN15693.Visible && cbxByteReverseN15693.Checked) fmt_ctrl += "<" + STR_FMT_VAL_REVERSEN15693 + ">";
                 // The two 15693 boxes are shown and hidden together, so the visibility of one
                 // stands for both.
-                if (cbxByteRerveseN15693.Visible && cbxByteRervese15693.Checked) fmt_ctrl += "<" + STR_FMT_VAL_REVERSE15693 + ">";
+                if (cbxByteReverseN15693.Visible && cbxByteReverse15693.Checked) fmt_ctrl += "<" + STR_FMT_VAL_REVERSE15693 + ">";
                 if (cbxRemove0.Checked) fmt_ctrl += "<" + STR_FMT_VAL_REMOVE_0 + ">";
                 rootObject.script[current_command].format.ctrl = fmt_ctrl;
                 fmt_cmd = fmt_cmd + STR_FMT_SET_FORMAT + "<" + encode_cmd + ">";
@@ -2810,21 +2810,21 @@ namespace UsbNfcBasicDeviceProgramming
         /// Script-tab counterpart of cbxReversed_CheckedChanged, applied to the Value Control
         /// options.
         /// </summary>
-        private void cbxByteRervesed_CheckedChanged(object sender, EventArgs e)
+        private void cbxByteReversed_CheckedChanged(object sender, EventArgs e)
         {
             if (checkReverse_15693(FWVersonStr))
             {
-                if (cbxByteRervesed.Checked)
+                if (cbxByteReversed.Checked)
                 {
-                    cbxByteRervese15693.Enabled = false;
-                    cbxByteRerveseN15693.Enabled = false;
-                    cbxByteRervese15693.Checked = false;
-                    cbxByteRerveseN15693.Checked = false;
+                    cbxByteReverse15693.Enabled = false;
+                    cbxByteReverseN15693.Enabled = false;
+                    cbxByteReverse15693.Checked = false;
+                    cbxByteReverseN15693.Checked = false;
                 }
                 else
                 {
-                    cbxByteRervese15693.Enabled = true;
-                    cbxByteRerveseN15693.Enabled = true;
+                    cbxByteReverse15693.Enabled = true;
+                    cbxByteReverseN15693.Enabled = true;
                 }
             }
         }
@@ -2832,29 +2832,29 @@ namespace UsbNfcBasicDeviceProgramming
         /// <summary>
         /// Script-tab counterpart of cbxReversedN15693_CheckedChanged.
         /// </summary>
-        private void cbxByteRerveseN15693_CheckedChanged(object sender, EventArgs e)
+        private void cbxByteReverseN15693_CheckedChanged(object sender, EventArgs e)
         {
-            if (cbxByteRerveseN15693.Checked)
+            if (cbxByteReverseN15693.Checked)
             {
-                cbxByteRervesed.Checked = false;
-                cbxByteRervesed.Enabled = false;
+                cbxByteReversed.Checked = false;
+                cbxByteReversed.Enabled = false;
             }
-            if ((cbxByteRervese15693.Checked == false) && (cbxByteRerveseN15693.Checked == false))
+            if ((cbxByteReverse15693.Checked == false) && (cbxByteReverseN15693.Checked == false))
             {
-                cbxByteRervesed.Enabled = true;
+                cbxByteReversed.Enabled = true;
             }
         }
 
-        private void cbxByteRervese15693_CheckedChanged(object sender, EventArgs e)
+        private void cbxByteReverse15693_CheckedChanged(object sender, EventArgs e)
         {
-            if (cbxByteRervese15693.Checked)
+            if (cbxByteReverse15693.Checked)
             {
-                cbxByteRervesed.Checked = false;
-                cbxByteRervesed.Enabled = false;
+                cbxByteReversed.Checked = false;
+                cbxByteReversed.Enabled = false;
             }
-            if ((cbxByteRervese15693.Checked == false) && (cbxByteRerveseN15693.Checked == false))
+            if ((cbxByteReverse15693.Checked == false) && (cbxByteReverseN15693.Checked == false))
             {
-                cbxByteRervesed.Enabled = true;
+                cbxByteReversed.Enabled = true;
             }
         }
 

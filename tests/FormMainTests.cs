@@ -226,11 +226,11 @@ namespace UsbNfcBasicDeviceProgramming.Tests
             Assert.False(Get<CheckBox>("cbxReversed15693").Checked);
             Assert.False(Get<CheckBox>("cbxReversed15693").Enabled);
 
-            Check("cbxByteRervese15693", true);
-            Assert.False(Get<CheckBox>("cbxByteRervesed").Enabled);
-            Check("cbxByteRervese15693", false);
-            Check("cbxByteRervesed", true);
-            Assert.False(Get<CheckBox>("cbxByteRerveseN15693").Enabled);
+            Check("cbxByteReverse15693", true);
+            Assert.False(Get<CheckBox>("cbxByteReversed").Enabled);
+            Check("cbxByteReverse15693", false);
+            Check("cbxByteReversed", true);
+            Assert.False(Get<CheckBox>("cbxByteReverseN15693").Enabled);
         }
 
         [Fact]
