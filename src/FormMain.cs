@@ -5,7 +5,7 @@
  * lists which controls to show, then loads the reader's stored settings into them. BtnSend_Click
  * writes the UID-tab settings back, or on the Script tab compiles rootObject through
  * Convert2EscapeCommand into one escape command; the script editor edits rootObject.script at the
- * current_command cursor and redraws through UpdateCurrentCommand. FWVersonStr, set at connect, is
+ * current_command cursor and redraws through UpdateCurrentCommand. FWVersionStr, set at connect, is
  * read again by Apply and by the reverse-option checkbox handlers, so those depend on a prior
  * connect, and scripts are stored as AES-encrypted JSON with a fixed key and IV.
  */
@@ -327,7 +327,7 @@ namespace UsbNfcBasicDeviceProgramming
             // rootObject must be set before the handlers below are attached, since
             // Tbc1_SelectedIndexChanged reaches UpdateCurrentCommand, which reads
             // rootObject.script.
-            rootObject = JsonConvert.DeserializeObject<RootObject>(defalut_jsonString);
+            rootObject = JsonConvert.DeserializeObject<RootObject>(default_jsonString);
             current_command = 0;
 
             // These three handlers are attached here rather than in InitializeComponent, so tab
@@ -359,11 +359,11 @@ namespace UsbNfcBasicDeviceProgramming
         private const int FW_CUS_ACR1552_SUPPORT_CUS_KEY = 10000;
         
         /// <summary>
-        /// FWVersonStr holds the ASCII firmware string read at connect; feature checks in
+        /// FWVersionStr holds the ASCII firmware string read at connect; feature checks in
         /// BtnSend_Click and the reverse checkbox handlers read it again later.
         /// </summary>
         string FWVersionNumberStr = "";
-        string FWVersonStr = "";
+        string FWVersionStr = "";
         /// <summary>
         /// Section keys in InitFile.ini. Each line is "KEY%entry%entry...", and LoadInitFile
         /// appends the entries of a matching key to the array of the same name below.
@@ -1100,7 +1100,7 @@ namespace UsbNfcBasicDeviceProgramming
         /// An entry in the not-supported list wins over the supported list; firmware in neither
         /// list counts as unsupported.
         /// </summary>
-        bool checkFWSupport_noSuppert(string FW_Ver)
+        bool checkFWSupport_noSupport(string FW_Ver)
         {
             if (checkFWIsSupported(notSupportedFW, FW_Ver))
             {
@@ -1130,7 +1130,7 @@ namespace UsbNfcBasicDeviceProgramming
         /// </summary>
         private int checkSetCompatibility(string FW_Ver)
 		{
-            if (!checkFWSupport_noSuppert(FW_Ver))
+            if (!checkFWSupport_noSupport(FW_Ver))
             {
                 return -1;
             }
@@ -1259,19 +1259,19 @@ namespace UsbNfcBasicDeviceProgramming
                 byte[] recvBuff = _nfcReader.getFirmwareVersion();
 
                 // The firmware text starts at byte 5 of the reply and runs to its end.
-                FWVersonStr = Encoding.ASCII.GetString(recvBuff, 5, recvBuff.Length - 5);
-                LabelFirmware.Text = FWVersonStr;
+                FWVersionStr = Encoding.ASCII.GetString(recvBuff, 5, recvBuff.Length - 5);
+                LabelFirmware.Text = FWVersionStr;
                 // Takes two characters starting four from the end; a firmware string shorter than
                 // four characters makes Substring throw, which the catch below reports.
-                int fwSub = FWVersonStr.Length - 4;
-                FWVersionNumberStr = FWVersonStr.Substring(fwSub, 2);
+                int fwSub = FWVersionStr.Length - 4;
+                FWVersionNumberStr = FWVersionStr.Substring(fwSub, 2);
                 
 
                 // The combo lists are filled before checkSetCompatibility and the readbacks,
                 // because both set SelectedIndex on them.
                 initSettingUI();
                 initGroupBoxConfiguration(true);
-                if (checkSetCompatibility(FWVersonStr) <0)
+                if (checkSetCompatibility(FWVersionStr) <0)
 				{
                     _nfcReader.disconnect();
                     showWarningMessage("Reader is not compatible...");
@@ -1480,7 +1480,7 @@ namespace UsbNfcBasicDeviceProgramming
 				// Both branches read the same setting and differ only in the clamp, which matches
 				// the list sizes checkSetCompatibility chose. Three items allow 0-2 and two items
 				// allow 0-1, and an out-of-range value selects index 1.
-				if (!isACR1555(FWVersonStr))
+				if (!isACR1555(FWVersionStr))
 				{
 					// Get PID for host mode
 					recvBuff = _nfcReader.readC2HostMode();
@@ -1514,7 +1514,7 @@ namespace UsbNfcBasicDeviceProgramming
                 // The on-screen keyboard option is shown and read only for firmware in the
                 // SUPPORT_EJECT list; the reply byte is used directly as the index into
                 // Disable/Enable.
-                if (checkSupportEject(FWVersonStr))
+                if (checkSupportEject(FWVersionStr))
                 {
                     lblShowOnScreenKeyboard.Visible = true;
                     cmbxEject.Visible = true;
@@ -1552,7 +1552,7 @@ namespace UsbNfcBasicDeviceProgramming
         }
 
         /// <summary>
-        /// Reads and shows the firmware string again. FWVersonStr is not updated, so feature checks
+        /// Reads and shows the firmware string again. FWVersionStr is not updated, so feature checks
         /// keep the value read at connect.
         /// </summary>
         private void ButtonGetFirmware_Click(object sender, EventArgs e)
@@ -1824,7 +1824,7 @@ namespace UsbNfcBasicDeviceProgramming
 
                     // Both branches send the selected index, because the host list itself already
                     // differs by model.
-                    if (!isACR1555(FWVersonStr))
+                    if (!isACR1555(FWVersionStr))
                     {
                         C2_Host_Mode = (UInt32)cmbxHostInterface.SelectedIndex;
                         _nfcReader.sendC2HostMode((byte)C2_Host_Mode);
@@ -1852,7 +1852,7 @@ namespace UsbNfcBasicDeviceProgramming
 
                     // When isACR1555 is false and the firmware is script-capable, the UID settings
                     // are followed by the fixed escape command labelled Disable Script.
-                    if (!isACR1555(FWVersonStr) && checkFWSupportScript(FWVersonStr))
+                    if (!isACR1555(FWVersionStr) && checkFWSupportScript(FWVersionStr))
                     {
                         byte[] DisSC = ToByteArray("E00000E60100");		//Disable Script
                         _nfcReader.sendEscapeCommand(DisSC);
@@ -1888,7 +1888,7 @@ namespace UsbNfcBasicDeviceProgramming
                 }
                 // Writes the on-screen keyboard choice, then reads it back and shows what the
                 // reader stored.
-                if (checkSupportEject(FWVersonStr))
+                if (checkSupportEject(FWVersionStr))
                 {
                     EjectSetting = (UInt32)cmbxEject.SelectedIndex;
                     _nfcReader.sendEjectSetting((byte)EjectSetting);
@@ -2703,7 +2703,7 @@ namespace UsbNfcBasicDeviceProgramming
         /// stop-at-error tags and checks 9000 with no expected data. It formats the value as hex,
         /// followed by \d&lt;&gt; and \x&lt;0028&gt;.
         /// </summary>
-        private string defalut_jsonString = "{\r\n                                              \"script\": [\r\n                                                {\r\n                                                  \"cmd\": {\r\n                                                    \"apdu\": \"FF CA 00 00 00\",\r\n                                                    \"ctrl\": \"<APDU_DELAY_100MS><APDU_STOP_AT_ERROR>\"\r\n                                                  },\r\n                                                  \"rsp\": {\r\n                                                    \"exp\": \"\",\r\n                                                    \"ctrl\": \"<RSP_CHECK_9000>\"\r\n                                                  },\r\n                                                  \"format\": {\r\n                                                    \"seq\": \"\\\\f<FMT_HH>\\\\d<>\\\\x<0028>\",\r\n                                                    \"ctrl\": \"<FMT_VALUE>\"\r\n                                                  }\r\n                                                }\r\n                                              ]\r\n                                            }";
+        private string default_jsonString = "{\r\n                                              \"script\": [\r\n                                                {\r\n                                                  \"cmd\": {\r\n                                                    \"apdu\": \"FF CA 00 00 00\",\r\n                                                    \"ctrl\": \"<APDU_DELAY_100MS><APDU_STOP_AT_ERROR>\"\r\n                                                  },\r\n                                                  \"rsp\": {\r\n                                                    \"exp\": \"\",\r\n                                                    \"ctrl\": \"<RSP_CHECK_9000>\"\r\n                                                  },\r\n                                                  \"format\": {\r\n                                                    \"seq\": \"\\\\f<FMT_HH>\\\\d<>\\\\x<0028>\",\r\n                                                    \"ctrl\": \"<FMT_VALUE>\"\r\n                                                  }\r\n                                                }\r\n                                              ]\r\n                                            }";
         /// <summary>
         /// Null until resetApplication deserialises the default script; the editor handlers assume
         /// it is set.
@@ -2759,7 +2759,7 @@ namespace UsbNfcBasicDeviceProgramming
         /// </summary>
         private void cbxReversed_CheckedChanged(object sender, EventArgs e)
         {
-            if (checkReverse_15693(FWVersonStr))
+            if (checkReverse_15693(FWVersionStr))
             {
                 if (cbxReversed.Checked)
                 {
@@ -2812,7 +2812,7 @@ namespace UsbNfcBasicDeviceProgramming
         /// </summary>
         private void cbxByteReversed_CheckedChanged(object sender, EventArgs e)
         {
-            if (checkReverse_15693(FWVersonStr))
+            if (checkReverse_15693(FWVersionStr))
             {
                 if (cbxByteReversed.Checked)
                 {
