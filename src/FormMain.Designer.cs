@@ -80,7 +80,7 @@ namespace UsbNfcBasicDeviceProgramming
             this.lbxCommands = new System.Windows.Forms.ListBox();
             this.grpOutput = new System.Windows.Forms.GroupBox();
             this.cmbxEncode = new System.Windows.Forms.ComboBox();
-            this.grpSequency = new System.Windows.Forms.GroupBox();
+            this.grpSequence = new System.Windows.Forms.GroupBox();
             this.cmbxSeqCmd = new System.Windows.Forms.ComboBox();
             this.btnInfoFormat = new System.Windows.Forms.Button();
             this.tbxSeqParam = new System.Windows.Forms.TextBox();
@@ -120,7 +120,7 @@ namespace UsbNfcBasicDeviceProgramming
             this.grpKeyboardOutput.SuspendLayout();
             this.tabScript.SuspendLayout();
             this.grpOutput.SuspendLayout();
-            this.grpSequency.SuspendLayout();
+            this.grpSequence.SuspendLayout();
             this.grpRawCtrl.SuspendLayout();
             this.grpValueCtrl.SuspendLayout();
             this.grpRsp.SuspendLayout();
@@ -686,7 +686,7 @@ namespace UsbNfcBasicDeviceProgramming
             // grpOutput
             // 
             this.grpOutput.Controls.Add(this.cmbxEncode);
-            this.grpOutput.Controls.Add(this.grpSequency);
+            this.grpOutput.Controls.Add(this.grpSequence);
             this.grpOutput.Controls.Add(this.grpRawCtrl);
             this.grpOutput.Controls.Add(this.grpValueCtrl);
             this.grpOutput.Controls.Add(this.btnSetSeq);
@@ -714,20 +714,20 @@ namespace UsbNfcBasicDeviceProgramming
             this.cmbxEncode.Size = new System.Drawing.Size(313, 26);
             this.cmbxEncode.TabIndex = 41;
             // 
-            // grpSequency
+            // grpSequence
             // 
-            this.grpSequency.Controls.Add(this.cmbxSeqCmd);
-            this.grpSequency.Controls.Add(this.btnInfoFormat);
-            this.grpSequency.Controls.Add(this.tbxSeqParam);
-            this.grpSequency.Controls.Add(this.lbxOutputSeq);
-            this.grpSequency.Controls.Add(this.btnRemoveOutput);
-            this.grpSequency.Controls.Add(this.btnAddOutput);
-            this.grpSequency.Location = new System.Drawing.Point(474, 27);
-            this.grpSequency.Name = "grpSequency";
-            this.grpSequency.Size = new System.Drawing.Size(263, 248);
-            this.grpSequency.TabIndex = 36;
-            this.grpSequency.TabStop = false;
-            this.grpSequency.Text = "Sequency";
+            this.grpSequence.Controls.Add(this.cmbxSeqCmd);
+            this.grpSequence.Controls.Add(this.btnInfoFormat);
+            this.grpSequence.Controls.Add(this.tbxSeqParam);
+            this.grpSequence.Controls.Add(this.lbxOutputSeq);
+            this.grpSequence.Controls.Add(this.btnRemoveOutput);
+            this.grpSequence.Controls.Add(this.btnAddOutput);
+            this.grpSequence.Location = new System.Drawing.Point(474, 27);
+            this.grpSequence.Name = "grpSequence";
+            this.grpSequence.Size = new System.Drawing.Size(263, 248);
+            this.grpSequence.TabIndex = 36;
+            this.grpSequence.TabStop = false;
+            this.grpSequence.Text = "Sequency";
             // 
             // cmbxSeqCmd
             // 
@@ -1105,8 +1105,8 @@ namespace UsbNfcBasicDeviceProgramming
             this.tabScript.PerformLayout();
             this.grpOutput.ResumeLayout(false);
             this.grpOutput.PerformLayout();
-            this.grpSequency.ResumeLayout(false);
-            this.grpSequency.PerformLayout();
+            this.grpSequence.ResumeLayout(false);
+            this.grpSequence.PerformLayout();
             this.grpRawCtrl.ResumeLayout(false);
             this.grpRawCtrl.PerformLayout();
             this.grpValueCtrl.ResumeLayout(false);
@@ -1185,7 +1185,7 @@ namespace UsbNfcBasicDeviceProgramming
         private System.Windows.Forms.CheckBox cbxShowSW;
         private System.Windows.Forms.CheckBox cbxRawCap;
         private System.Windows.Forms.GroupBox grpValueCtrl;
-        private System.Windows.Forms.GroupBox grpSequency;
+        private System.Windows.Forms.GroupBox grpSequence;
         private System.Windows.Forms.Button btnSetSeq;
         private System.Windows.Forms.Button btnRemoveOutput;
         private System.Windows.Forms.Button btnAddOutput;

@@ -1970,19 +1970,19 @@ namespace UsbNfcBasicDeviceProgramming
             {
                 grpRawCtrl.Enabled = false;
                 grpValueCtrl.Enabled = false;
-                grpSequency.Enabled = false;
+                grpSequence.Enabled = false;
                 return;
             }
             if ((encode_cmd == STR_FMT_RAW_ASCII) || (encode_cmd == STR_FMT_RAW_HH))
             {
                 grpRawCtrl.Enabled = true;
                 grpValueCtrl.Enabled = false;
-                grpSequency.Enabled = true;
+                grpSequence.Enabled = true;
                 return;
             }
             grpRawCtrl.Enabled = false;
             grpValueCtrl.Enabled = true;
-            grpSequency.Enabled = true;
+            grpSequence.Enabled = true;
         }
         /// <summary>
         /// Compiles rootObject.script into one hex escape command. Each command becomes a record of
